@@ -48,6 +48,8 @@ namespace QuickLaunchConfigure
         private List<string> ignoreBlacklist = new List<string>();
         private bool copyDataDone = false;
 
+        public bool IsOkClicked { get; private set; }
+
         public ChooseAnApp()
         {
             this.InitializeComponent();
@@ -226,6 +228,7 @@ namespace QuickLaunchConfigure
 
         private void OkButton_Click(object sender, RoutedEventArgs e)
         {
+            this.IsOkClicked = true;
             this.Hide();
         }
 
@@ -279,6 +282,8 @@ namespace QuickLaunchConfigure
                     }
                 }
             }
+
+            this.IsOkClicked = false;
 
             // Deselect all
             this.AppListBox.UnselectAll();

@@ -83,7 +83,7 @@ namespace QuickLaunchConfigure
             Globals.chooseAnApp.SetSelected(Globals.LISTBOX_BLACKLIST, SelectionMode.Multiple, selected);
             Globals.chooseAnApp.ShowDialog();
             IList selecteds = Globals.chooseAnApp.AppListBox.SelectedItems;
-            if ((selecteds != null) && (selecteds.Count > 0))
+            if ((selecteds != null) && Globals.chooseAnApp.IsOkClicked)
             {
                 RegistryKey key3K = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Globals.PRODUCT_REG_KEY);
                 for (int i = 0; i < selecteds.Count; i++)
