@@ -14,10 +14,10 @@ namespace QuickLaunchConfigure
         {
             InitializeComponent();
 
-            SetCehckBoxByReg("AllFunctions", AllFunctions);
-            SetCehckBoxByReg("SuspendGestureSetting1", SuspendGestureSetting1);
-            SetCehckBoxByReg("WakeUpGestureSetting1", WakeUpGestureSetting1);
-            SetCehckBoxByReg("WakeUpGestureSetting2", WakeUpGestureSetting2);
+            SetCheckBoxByReg("AllFunctions", AllFunctions);
+            SetCheckBoxByReg("SuspendGestureSetting1", SuspendGestureSetting1);
+            SetCheckBoxByReg("WakeUpGestureSetting1", WakeUpGestureSetting1);
+            SetCheckBoxByReg("WakeUpGestureSetting2", WakeUpGestureSetting2);
 
             if (AllFunctions.IsChecked == false)
             {
@@ -154,7 +154,7 @@ namespace QuickLaunchConfigure
             hklm_64.Close();
         }
 
-        private void SetCehckBoxByReg(String regName, CheckBox checkBox)
+        private void SetCheckBoxByReg(String regName, CheckBox checkBox)
         {
             RegistryKey hklm_64 = Globals.HKEY_CURRENT_USER_64.CreateSubKey(Globals.PRODUCT_REG_KEY);
             Object obj = hklm_64.GetValue(regName);
