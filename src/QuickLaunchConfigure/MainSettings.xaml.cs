@@ -85,22 +85,22 @@ namespace QuickLaunchConfigure
             IList selecteds = Globals.chooseAnApp.AppListBox.SelectedItems;
             if ((selecteds != null) && Globals.chooseAnApp.IsOkClicked)
             {
-                RegistryKey key3K = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Globals.PRODUCT_REG_KEY);
+                RegistryKey productKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Globals.PRODUCT_REG_KEY);
                 for (int i = 0; i < selecteds.Count; i++)
                 {
                     String name = "BlacklistAppExec" + (i + 1);
                     String exec = ((MyListBoxItem)selecteds[i]).Execute;
-                    key3K.SetValue(name, exec);
+                    productKey.SetValue(name, exec);
                 }
                 try
                 {
                     String name = "BlacklistAppExec" + (selecteds.Count + 1);
-                    key3K.DeleteValue(name);
+                    productKey.DeleteValue(name);
                 }
                 catch (Exception)
                 {
                 }
-                key3K.Close();
+                productKey.Close();
             }
         }
 
